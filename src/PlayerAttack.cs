@@ -34,7 +34,7 @@ public class PlayerAttack : MonoBehaviour
             Attack();
         }
 
-        // isAttacking stays true for maxAttackTime seconds, and PlayerControlller reads it to play
+        // isAttacking stays true for maxAttackTime seconds, and PlayerController reads it to play
         // the attack animation.
         if(attackTime > 0)
         {

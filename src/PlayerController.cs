@@ -1,12 +1,13 @@
 using UnityEngine;
 using UnityEngine.InputSystem;
 using System.Collections;
+using System.Collections.Generic;
 
 /// <summary>
 /// Handles running, jumping, dashing, sprinting, crouching, wall sliding and wall jumping, all
 /// gated by stamina, and chooses the animation.
 /// </summary>
-public class PlayerControlller : MonoBehaviour
+public class PlayerController : MonoBehaviour
 {
     [SerializeField] private Rigidbody2D rb;
     [SerializeField] private Transform groundCheck;
@@ -83,7 +84,7 @@ public class PlayerControlller : MonoBehaviour
     private bool isAttacking;
     private PlayerAttack playerAttack;
 
-    public int[] keys; 
+    public List<int> keys = new List<int>();
 
     public InputActionReference move;
     public InputActionReference jump;
@@ -192,6 +193,11 @@ public class PlayerControlller : MonoBehaviour
     public void AttackCheck()
     {
         isAttacking = playerAttack.IsAttacking();
+    }
+
+    public void AddKey(int key)
+    {
+        keys.Add(key);
     }
 
     private bool IsGrounded()

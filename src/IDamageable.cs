@@ -1,0 +1,4 @@
+public interface IDamageable
+{
+    void Damage(float damage);
+}
