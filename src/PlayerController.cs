@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Handles running, jumping, dashing, sprinting, crouching, wall sliding and wall jumping, all
-/// gated by stamina, and chooses the animation.
+/// gated by stamina, climbs ladders, and chooses the animation.
 /// </summary>
 public class PlayerController : MonoBehaviour
 {
@@ -156,6 +156,7 @@ public class PlayerController : MonoBehaviour
         // the press is checked.
         WallSlide();
         WallJump();
+        Ladder();
 
         Stamina();
 

@@ -24,10 +24,9 @@ public class VideoPlayerURL : MonoBehaviour
         // Ensure an AudioSource exists for video audio output
         if (!TryGetComponent<AudioSource>(out _))
         {
-            // Added at runtime but never assigned to the player's audio target, so the track may
-            // stay silent.
             gameObject.AddComponent<AudioSource>();
         }
+        videoPlayer.SetTargetAudioSource(0, GetComponent<AudioSource>());
     }
 
     void Start()
