@@ -147,6 +147,9 @@ public class PlayerController : MonoBehaviour
             rb.linearVelocity = new Vector2(rb.linearVelocity.x, rb.linearVelocity.y * 0.5f);
         }
 
+        // Ladder runs before the dash check, so a dash that starts this frame keeps gravity off.
+        Ladder();
+
         if (dash.action.WasPressedThisFrame() && canDash && stamina > 0)
         {
             StartCoroutine(Dash());
@@ -156,7 +159,6 @@ public class PlayerController : MonoBehaviour
         // the press is checked.
         WallSlide();
         WallJump();
-        Ladder();
 
         Stamina();
 
