@@ -59,8 +59,9 @@ namespace UnityEngine
                 && Vector2.Distance(point, new Vector2(Math.Clamp(point.x, c.min.x, c.max.x), Math.Clamp(point.y, c.min.y, c.max.y))) <= radius);
         }
 
-        // Bodies fall and move one axis at a time, stopping at solid colliders; then contacts that
-        // begin or end send their messages.
+        // Bodies fall and move one axis at a time, y first so that a body grown into the ground
+        // stands on it, stopping at solid colliders; then contacts that begin or end send their
+        // messages.
         internal static void Simulate()
         {
             List<Collider2D> colliders = Engine.Components<Collider2D>();
@@ -68,7 +69,7 @@ namespace UnityEngine
             {
                 body.linearVelocity.y -= 9.81f * body.gravityScale * Time.deltaTime;
                 Collider2D own = body.GetComponent<Collider2D>();
-                for (int axis = 0; axis < 2; axis++)
+                for (int axis = 1; axis >= 0; axis--)
                 {
                     Vector2 step = new Vector2(0f, 0f);
                     step[axis] = body.linearVelocity[axis] * Time.deltaTime;
