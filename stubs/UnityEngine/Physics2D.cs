@@ -60,7 +60,7 @@ namespace UnityEngine
         }
 
         // Bodies fall and move one axis at a time, y first so that a body grown into the ground
-        // stands on it, stopping at solid colliders; then contacts that begin or end send their
+        // stands on it, and stop at solid colliders; then contacts that begin or end send their
         // messages.
         internal static void Simulate()
         {
