@@ -1,17 +1,15 @@
 using UnityEngine;
 
-public class Damage
+public class Damage : MonoBehaviour
 {
     public float damage = 2;
     public Health playerHealth;
-    /// <summary>
-    /// Compares against the lowercase tag "player"; tag comparison is case-sensitive.
-    /// </summary>
     private void OnCollisionEnter2D(Collision2D collision)
     {
         //Player Tag Check
-        if (collision.gameObject.tag == "player")
+        if (collision.gameObject.tag == "Player")
         {
+            playerHealth.Damage((int)damage);
         }
     }
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Health
+public class Health : MonoBehaviour
 {
     public float maxHealth;
     public float health;

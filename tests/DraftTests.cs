@@ -33,6 +33,23 @@ public class DraftTests : LevelTest
     }
 
     [Fact]
+    public void Damage_HurtsThePlayersHealthWhichRegenerates()
+    {
+        Ground();
+        GameObject player = Level.Box("Player", 0f, 0.5f, 1f, 1f);
+        player.tag = "Player";
+        player.AddComponent<Rigidbody2D>();
+        Health health = player.AddComponent<Health>();
+        health.maxHealth = 10f;
+        health.healthRecoverSpeed = 1f;
+        Level.Box("Spikes", 1f, 0.5f, 1f, 1f).AddComponent<Damage>().playerHealth = health;
+        Steps(1);
+        Assert.Equal(8f + 0.02f, health.health, 3);
+        Steps(50);
+        Assert.Equal(9f + 0.02f, health.health, 3);
+    }
+
+    [Fact]
     public void PlayerAnimation_HorizontalAxisMovesPlaysAndFlips()
     {
         GameObject player = new GameObject("Player");
