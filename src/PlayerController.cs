@@ -104,14 +104,17 @@ public class PlayerController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // While dashing, input, stamina drain and facing are frozen so the velocity set in Dash is
-        // not overwritten.
+        // While dashing, input other than sprint and crouch, stamina drain and facing are frozen so
+        // the velocity set in Dash is not overwritten.
         if (isDashing)
         {
+            Sprint();
+            Crouch();
             return;
         }
 
-        if (IsGrounded())
+        // Still rising from a jump is not landing, though the ground check may touch the ground.
+        if (IsGrounded() && rb.linearVelocity.y <= 0f)
         {
             isJumping = false;
         }
@@ -121,9 +124,9 @@ public class PlayerController : MonoBehaviour
         Crouch();
         horizontal = move.action.ReadValue<Vector2>().x;
 
-        // Jumps refill only on frames without a jump press, so a grounded jump spends one: with
-        // maxJumps 2, one air jump remains.
-        if(IsGrounded() && !jump.action.WasPressedThisFrame())
+        // Jumps refill only on the ground, not while rising off it, and on frames without a jump
+        // press, so a grounded jump spends one: with maxJumps 2, one air jump remains.
+        if(IsGrounded() && !jump.action.WasPressedThisFrame() && rb.linearVelocity.y <= 0f)
         {
             remainingJumps = maxJumps;
         }

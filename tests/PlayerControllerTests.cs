@@ -42,17 +42,16 @@ public class PlayerControllerTests : LevelTest
     [Fact]
     public void Jump_OneAirJumpRemainsAndReleaseHalvesTheRise()
     {
-        // Fast enough to leave the ground check in one frame.
-        player.jumpPower = 12f;
+        // Still within the ground check the frame after the jump, which refills no jump.
         player.jump.action.Press();
         Steps(4);
         player.jump.action.Press();
         Steps(1);
-        Assert.Equal(12f, body.linearVelocity.y);
+        Assert.Equal(7f, body.linearVelocity.y);
 
         player.jump.action.Press();
         Steps(1);
-        Assert.Equal(12f - 9.81f * 0.02f, body.linearVelocity.y, 3);
+        Assert.Equal(7f - 9.81f * 0.02f, body.linearVelocity.y, 3);
 
         float rising = body.linearVelocity.y;
         player.jump.action.Release();
@@ -103,9 +102,11 @@ public class PlayerControllerTests : LevelTest
         Assert.Equal(0f, body.gravityScale);
         Assert.True(trail.emitting);
 
+        player.crouch.action.Press();
         Steps(11);
         Assert.Equal(1f, body.gravityScale);
         Assert.False(trail.emitting);
+        Assert.Equal(new Vector2(1f, 2f), player.collider.size);
 
         player.dash.action.Press();
         Steps(1);
@@ -181,6 +182,8 @@ public class PlayerControllerTests : LevelTest
 
         player.jump.action.Press();
         Steps(2);
+        Assert.Equal("jump", animator.state);
+        Steps(3);
         Assert.Equal("jump", animator.state);
 
         Steps(80);
