@@ -31,5 +31,8 @@ public class Pausemenu : MonoBehaviour
         isShowing = !isShowing;
         menu.enabled = isShowing;
         UI.enabled = !isShowing;
+        // The game stops while the menu shows and runs again once it hides.
+        paused = isShowing;
+        Time.timeScale = paused ? 0f : 1f;
     }
 }

@@ -105,12 +105,13 @@ public class LevelObjectTests : LevelTest
     }
 
     [Fact]
-    public void Pausemenu_PauseKeySwapsTheCanvases()
+    public void Pausemenu_PauseKeySwapsTheCanvasesAndStopsTheGame()
     {
         Pausemenu pausemenu = new GameObject("Pause").AddComponent<Pausemenu>();
         pausemenu.pauseKey = new InputActionReference();
         pausemenu.menu = new GameObject("Menu").AddComponent<Canvas>();
         pausemenu.UI = new GameObject("HUD").AddComponent<Canvas>();
+        Transform falling = new GameObject("Falling").AddComponent<Rigidbody2D>().transform;
         Steps(1);
         Assert.False(pausemenu.menu.enabled);
         Assert.True(pausemenu.UI.enabled);
@@ -119,11 +120,18 @@ public class LevelObjectTests : LevelTest
         Steps(1);
         Assert.True(pausemenu.menu.enabled);
         Assert.False(pausemenu.UI.enabled);
+        Assert.True(pausemenu.paused);
+        float y = falling.position.y;
+        Steps(5);
+        Assert.Equal(y, falling.position.y);
 
         pausemenu.pauseKey.action.Press();
         Steps(1);
         Assert.False(pausemenu.menu.enabled);
         Assert.True(pausemenu.UI.enabled);
+        Assert.False(pausemenu.paused);
+        Steps(1);
+        Assert.True(falling.position.y < y);
     }
 
     [Theory]

@@ -138,10 +138,12 @@ namespace UnityEngine
         }
     }
 
+    // Scaled time: at a timeScale of 0 it stands still.
     public static class Time
     {
-        public static float deltaTime => 0.02f;
-        public static float time => Engine.frame * deltaTime;
+        public static float timeScale = 1f;
+        public static float deltaTime => 0.02f * timeScale;
+        public static float time { get; internal set; }
     }
 
     public static class Debug

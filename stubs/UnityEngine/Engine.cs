@@ -16,8 +16,8 @@ namespace UnityEngine
 
         const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-        // One frame of Time.deltaTime: wake and start, FixedUpdate, physics, Update, due Invokes and
-        // coroutines, then destroyed objects leave the scene.
+        // One frame of Time.deltaTime: wake and start, FixedUpdate and physics unless time stands
+        // still, Update, due Invokes and coroutines, then destroyed objects leave the scene.
         public static void Step()
         {
             List<MonoBehaviour> behaviours = Components<MonoBehaviour>();
@@ -32,8 +32,11 @@ namespace UnityEngine
                 behaviour.stage = 2;
                 Call(behaviour, "Start", null);
             }
-            behaviours.ForEach(b => Call(b, "FixedUpdate", null));
-            Physics2D.Simulate();
+            if (Time.timeScale > 0f)
+            {
+                behaviours.ForEach(b => Call(b, "FixedUpdate", null));
+                Physics2D.Simulate();
+            }
             behaviours.ForEach(b => Call(b, "Update", null));
 
             foreach (var timer in timers.ToList())
@@ -54,6 +57,7 @@ namespace UnityEngine
                     gameObject.components.ForEach(c => c.destroyed = true);
             }
             doomed.Clear();
+            Time.time += Time.deltaTime;
             frame++;
         }
 
