@@ -36,8 +36,7 @@ public class VideoPlayerURL : MonoBehaviour
 
     public void PlayVideo()
     {
-        // Each call adds another handler, so calling this twice plays on every prepare more than
-        // once.
+        videoPlayer.prepareCompleted -= OnVideoPrepared;
         videoPlayer.prepareCompleted += OnVideoPrepared;
         videoPlayer.Prepare();
     }
