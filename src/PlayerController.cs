@@ -30,7 +30,7 @@ public class PlayerController : MonoBehaviour
     /// <summary>
     /// Collider size captured at Start; releasing crouch restores it.
     /// </summary>
-    private Vector2 colliderDeafult;
+    private Vector2 colliderDefault;
 
     private float originalGravity;
 
@@ -94,7 +94,7 @@ public class PlayerController : MonoBehaviour
 
     void Start()
     {
-        colliderDeafult = collider.size;
+        colliderDefault = collider.size;
         animator = GetComponent<Animator>();
         stamina = staminaMax;
         playerAttack = GetComponent<PlayerAttack>();
@@ -253,7 +253,7 @@ public class PlayerController : MonoBehaviour
         {
             speedMultiplier += crouchingMultiplier;
             isCrouching = false;
-            collider.size = colliderDeafult;
+            collider.size = colliderDefault;
         }
     }
 
