@@ -3,7 +3,7 @@ using UnityEngine;
 public class HMEnemyAI : MonoBehaviour
 {
     public float moveSpeed;
-    int isFacingRight = 1;
+    int facingDirection = 1;
     [SerializeField] private Rigidbody2D rb;
     [SerializeField] private Transform stopCheck;
     [SerializeField] private LayerMask stop;
@@ -17,13 +17,13 @@ public class HMEnemyAI : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        rb.linearVelocity = new Vector2(moveSpeed * isFacingRight, rb.linearVelocity.y);
+        rb.linearVelocity = new Vector2(moveSpeed * facingDirection, rb.linearVelocity.y);
 
         // On touching the stop layer, direction and sprite flip together; if stopCheck still
         // overlaps next frame, it flips again.
         if (StopCheck())
         {
-            isFacingRight *= -1;
+            facingDirection *= -1;
             Vector3 scale = transform.localScale;
             scale.x *= -1;
             transform.localScale = scale;
