@@ -36,8 +36,8 @@ public class SceneChanger2DOn3D : MonoBehaviour
             {
                 // Ignores rotation and scale, so the box matches only an unrotated, unscaled
                 // object.
-                Gizmos.DrawCube((Vector3)((Vector2)transform.position + box.offset),
-                                (Vector3)box.size);
+                Gizmos.DrawCube((Vector2)transform.position + box.offset,
+                                box.size);
             }
         }
     }
